@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Project.SEG2.Views {
+    /// <summary>
+    /// Interaction logic for FlowLineView.xaml
+    /// </summary>
+    public partial class FlowLineView : UserControl {
+        /// <summary>
+        /// Builds the declared layout, an empty grid; this constructor adds no content or data.
+        /// </summary>
+        public FlowLineView() {
+            InitializeComponent();
+        }
+    }
+}
