@@ -1,0 +1,10 @@
+namespace WellaVia.Utilities.ComTypes
+{
+    /// <summary>
+    /// 通讯协议类型
+    /// </summary>
+    public enum ProtocolType
+    {
+        FinsTcp
+    }
+}
