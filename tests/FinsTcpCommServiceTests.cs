@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using FinsPlc;
 using WellaVia.FinsComs;
 using WellaVia.FinsComs.FinsUtils;
@@ -98,6 +99,28 @@ namespace Tests
             Assert.False(write.IsSuccess);
             Assert.Equal(FinsErrors.GetCommandError(0x10, 0x03).description, write.Message);
             Assert.Contains("指定的数据项数量与实际数量不同", write.Message);
+        }
+
+        [Fact]
+        public void HeaderErrorFailsWithHeaderErrorText()
+        {
+            TcpListener fake = new TcpListener(IPAddress.Loopback, 0);
+            fake.Start();
+            Task.Run(() =>
+            {
+                // Answers the node handshake with header error code 0x21.
+                using TcpClient client = fake.AcceptTcpClient();
+                client.GetStream().ReadExactly(new byte[20]);
+                client.GetStream().Write([.. "FINS"u8, 0, 0, 0, 8, 0, 0, 0, 1, 0, 0, 0, 0x21]);
+            });
+            using FinsTcpCommService service = new FinsTcpCommService();
+
+            var connect = service.Connect(Options(((IPEndPoint)fake.LocalEndpoint).Port));
+            fake.Stop();
+
+            Assert.False(connect.IsSuccess);
+            Assert.Equal(FinsErrors.HeaderError[0x21], connect.Message);
+            Assert.False(service.IsConnected);
         }
 
         [Fact]
