@@ -131,11 +131,11 @@ namespace Tests
             Assert.StartsWith("[16-3]命令格式错误", known.description);
 
             var unknownSub = FinsErrors.GetCommandError(0x01, 0x09);
-            Assert.True(unknownSub.isSuccess);
+            Assert.False(unknownSub.isSuccess);
             Assert.Equal("[1-9]异常子码无法识别，未知异常", unknownSub.description);
 
             var unknownMain = FinsErrors.GetCommandError(0x20, 0x01);
-            Assert.True(unknownMain.isSuccess);
+            Assert.False(unknownMain.isSuccess);
             Assert.Equal("[32]异常主码无法识别，未知异常", unknownMain.description);
         }
 

@@ -50,13 +50,11 @@ namespace WellaVia.FinsComs
         /// <returns></returns>
         public PrirelinResult Connect(ConnectionOptions connectionOptions)
         {
-            // Options are stored before the online check so the "already online" message shows the
-            // endpoint passed in this call.
-            Options = connectionOptions;
             // An existing live connection is kept as is, and the options passed in are not used to
-            // reconnect.
+            // reconnect, so Options and the message keep the endpoint that is online.
             if (IsConnected)
                 return new PrirelinResult() { IsSuccess = true, Message = $"FinsTcp【{Options.Ip}:{Options.Port}】的连接已经在线，不需要重复连接" };
+            Options = connectionOptions;
             Fins = new FinsTcp();
             PrirelinResult result =  Fins.Connect(connectionOptions);
             return result;

@@ -162,13 +162,13 @@ namespace WellaVia.FinsComs.FinsUtils
                     // print in decimal, so main 0x10 with sub 0x03 shows as "[16-3]".
                     return (false, $"[{mainCode}-{subCode}]{main.Description}。详细：{sub.Description}。建议：{sub.Suggest}");
                 }
-                // An unknown sub code returns isSuccess true. Callers cannot tell this from a
-                // success by the flag alone and must read the text.
-                return (true, $"[{mainCode}-{subCode}]异常子码无法识别，未知异常");
+                // An unknown sub code returns isSuccess false, except the pair 0x00/0x00
+                // (normal completion).
+                return (mainCode == 0 && subCode == 0, $"[{mainCode}-{subCode}]异常子码无法识别，未知异常");
             }
-            // An unknown main code also returns isSuccess true, and only the main code appears in
+            // An unknown main code returns isSuccess false, and only the main code appears in
             // the text, for example "[32]" for 0x20.
-            return (true, $"[{mainCode}]异常主码无法识别，未知异常");
+            return (false, $"[{mainCode}]异常主码无法识别，未知异常");
         }
 
     }
