@@ -1,4 +1,5 @@
 using Application.Share.Attributes;
+using Application.Share.Loggers;
 using Application.Share.Prisms;
 using Boda.Net.Entities.Records;
 using Cores.Extensions;
@@ -209,7 +210,10 @@ namespace Project.SEG2.ViewModels
                 });
 
             }
-            catch { }
+            catch (Exception e)
+            {
+                LoggerService.LoggerInfo($"【项目】失败->消息【{e.Message}】", GetType(), nameof(RefreshRecords), $"【CountRecord】Load records failed for the reason 【{e.Message}】", e);
+            }
         }
         #endregion
 

@@ -1,4 +1,5 @@
 using Application.Share.Attributes;
+using Application.Share.Loggers;
 using Application.Share.Prisms;
 using Boda.Net.Entities.Projects;
 using Boda.Net.Entities.Records;
@@ -93,7 +94,7 @@ namespace Project.almetra.ViewModels
         }
         /// <summary>
         /// Loads one page of history, newest first by Id. With PageSize 20, page 3 skips 40 rows
-        /// and takes the next 20. Any exception is swallowed and leaves the list as it was.
+        /// and takes the next 20. Any exception is logged and leaves the list as it was.
         /// </summary>
         private void RefreshRecords(int pageIndex)
         {
@@ -150,8 +151,9 @@ namespace Project.almetra.ViewModels
                 });
 
             }
-            catch
+            catch (Exception e)
             {
+                LoggerService.LoggerInfo($"【项目】失败->消息【" + e.Message + "】", GetType(), nameof(RefreshRecords), "【CountRecord】Load records failed for the reason 【" + e.Message + "】", e);
             }
 
         }

@@ -1,4 +1,5 @@
 using Application.Share.Attributes;
+using Application.Share.Loggers;
 using Application.Share.Prisms;
 using Boda.Net.Entities.Projects;
 using Boda.Net.Repositories;
@@ -151,7 +152,7 @@ namespace Project.valritra.ViewModels
 
         /// <summary>
         /// Loads one page of history into Datas; any exception, including a database failure, is
-        /// swallowed and leaves Datas as it was.
+        /// logged and leaves Datas as it was.
         /// </summary>
         private void RefreshRecords(int pageIndex)
         {
@@ -220,8 +221,9 @@ namespace Project.valritra.ViewModels
                     }
                 });
             }
-            catch
+            catch (Exception ex)
             {
+                LoggerService.LoggerInfo(string.Format("【项目】失败->消息【{0}】", ex.Message), GetType(), nameof(RefreshRecords), string.Format("【CountRecord】Load records failed for the reason 【{0}】", ex.Message), ex);
             }
         }
 
