@@ -56,8 +56,7 @@ namespace WellaVia.FinsComs
                 return new PrirelinResult() { IsSuccess = true, Message = $"FinsTcp【{Options.Ip}:{Options.Port}】的连接已经在线，不需要重复连接" };
             Options = connectionOptions;
             Fins = new FinsTcp();
-            PrirelinResult result =  Fins.Connect(connectionOptions);
-            return result;
+            return Fins.Connect(connectionOptions);
         }
 
         /// <summary>

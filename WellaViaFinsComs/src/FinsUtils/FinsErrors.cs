@@ -36,7 +36,7 @@ namespace WellaVia.FinsComs.FinsUtils
             {
                 // Main codes are matched with FirstOrDefault, so if two entries share an
                 // ErrorCode, only the first is ever found.
-                ErrorCode = (byte)0x00,
+                ErrorCode = 0x00,
                 Description="正常完成",
                 //副码
                 SubError= new List<CommandErrorItem>()
@@ -46,7 +46,7 @@ namespace WellaVia.FinsComs.FinsUtils
                          // Under main code 0x00, only sub code 0x01 is listed. The pair 0x00/0x00
                          // finds no sub entry, so GetCommandError reports it as unrecognised with
                          // isSuccess true.
-                         ErrorCode=(byte)0x01,
+                         ErrorCode=0x01,
                          Description="服务中断",
                          Suggest="检查第三个节点的目标传输区域的内容，或者检查数据链路状态"
                     }
@@ -55,44 +55,44 @@ namespace WellaVia.FinsComs.FinsUtils
             //主码 0x01
             new CommandErrorItem()
             {
-                ErrorCode = (byte)0x01,
+                ErrorCode = 0x01,
                 Description="本地节点错误",
                 //副码
                 SubError= new List<CommandErrorItem>()
                 {
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x01,
+                         ErrorCode=0x01,
                          Description="本地节点不是网络的一部分",
                          Suggest="检查本地网络连接状态。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x02,
+                         ErrorCode=0x02,
                          Description="令牌超时，节点号太大",
                          Suggest="将本地节点的节点号设置为低于最大节点号。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x03,
+                         ErrorCode=0x03,
                          Description="超出传输重试次数",
                          Suggest="用节间回波测试检查通信。如果测试失败，请检查网络。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x04,
+                         ErrorCode=0x04,
                          Description="超出最大帧数",
                          Suggest="检查网络中事件的执行情况，减少一个周期内发生的事件数，或增加最大帧数。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x05,
+                         ErrorCode=0x05,
                          Description="节点编号设置错误（范围）",
                          Suggest="确保节点编号在指定范围内，并且没有重复的节点编号。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x06,
+                         ErrorCode=0x06,
                          Description="节点号复制错误",
                          Suggest="确保没有重复的节点号。"
                     }
@@ -101,38 +101,38 @@ namespace WellaVia.FinsComs.FinsUtils
             //主码 0x10
             new CommandErrorItem()
             {
-                ErrorCode = (byte)0x10,
+                ErrorCode = 0x10,
                 Description="命令格式错误",
                 //副码
                 SubError= new List<CommandErrorItem>()
                 {
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x01,
+                         ErrorCode=0x01,
                          Description="该命令长于最大允许长度",
                          Suggest="检查命令的命令格式并正确设置。。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x02,
+                         ErrorCode=0x02,
                          Description="该命令小于最小允许长度",
                          Suggest="检查命令的命令格式并正确设置。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x03,
+                         ErrorCode=0x03,
                          Description="指定的数据项数量与实际数量不同",
                          Suggest="检查项目数量和数据，确保它们一致。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x04,
+                         ErrorCode=0x04,
                          Description="使用了错误的命令格式",
                          Suggest="检查命令的命令格式并正确设置。"
                     },
                     new CommandErrorItem()
                     {
-                         ErrorCode=(byte)0x05,
+                         ErrorCode=0x05,
                          Description="使用了不正确的标头（本地节点的中继表或中继节点的本地网络表错误。）",
                          Suggest="正确设置路由表。"
                     }
