@@ -7,7 +7,7 @@ namespace Project.SEG2.Views {
     /// </summary>
     public partial class FlowLineView : UserControl {
         /// <summary>
-        /// Builds the declared layout, an empty grid; this constructor adds no content or data.
+        /// Builds the declared layout; this constructor adds no content or data.
         /// </summary>
         public FlowLineView() {
             InitializeComponent();
